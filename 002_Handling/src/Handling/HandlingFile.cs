@@ -171,6 +171,11 @@ namespace Handling
 			// Zeigt die Einstellungen an!
 
 			// Leere die Einstellungen...
+			// The drop-down of the vehicle shown before goes with its list, and so does its state.
+			if(this.ActuelSpecial != null) List.RemoveEmbeddedControl(this.ActuelSpecial);
+			this.ActuelSpecial = null;
+			this.ActualType = "";
+			this.IndexBackup = -1;
 			List.Items.Clear();
 
 			// Abfang von pöhsen...
