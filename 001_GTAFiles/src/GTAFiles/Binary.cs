@@ -41,11 +41,21 @@ namespace GTAFiles
 				this.Data[i].Size = Routines.Array32(Size);
 				byte[] Name = new byte[24];
 				Data.Read(Name,0x00,24);
-				this.Data[i].Name = Encoding.ASCII.GetString(Name, 0, 24);
+				this.Data[i].Name = Encoding.ASCII.GetString(Name, 0, 24).Split('\0')[0];
 			}
 		}
 		public void SaveToStream(ref StreamReader Data)
 		{
+			BinaryWriter Writer = new BinaryWriter(Data.BaseStream);
+			Writer.Write(Encoding.ASCII.GetBytes("VER2"));
+			Writer.Write(this.Data.Length);
+			foreach(DIRData Entry in this.Data)
+			{
+				Writer.Write(Entry.Offset);
+				Writer.Write(Entry.Size);
+				Writer.Write(Encoding.ASCII.GetBytes(Entry.Name.PadRight(24, '\0').Substring(0, 24)));
+			}
+			Writer.Flush();
 		}
 	}
 	/// <summary>
@@ -164,7 +174,7 @@ namespace GTAFiles
 					do
 					{
 						File.Read(Value,0x00,0x01);
-						Data[i].Keys[a].Data += Encoding.ASCII.GetString(Value);
+						if(Value[0] != 0x00) Data[i].Keys[a].Data += Encoding.ASCII.GetString(Value);
 					}while(Value[0] != 0x00);
 					File.Position = myPos;
 				}
@@ -175,6 +185,41 @@ namespace GTAFiles
 		// Saving back to file
 		public void SaveToFile(string FileName)
 		{
+			// Each table's TKEY and TDAT, after its 8-byte name for all but the first table
+			byte[][] Blocks = new byte[Data.Length][];
+			for(int i=0; i < Data.Length; i++)
+			{
+				MemoryStream Texts = new MemoryStream();
+				MemoryStream Block = new MemoryStream();
+				BinaryWriter Writer = new BinaryWriter(Block);
+				if(i != 0) Writer.Write(Encoding.ASCII.GetBytes(Data[i].Name.PadRight(0x08, '\0').Substring(0, 0x08)));
+				Writer.Write(Encoding.ASCII.GetBytes("TKEY"));
+				Writer.Write(Data[i].Keys.Length * 0x08);
+				foreach(Key MyKey in Data[i].Keys)
+				{
+					Writer.Write((int)Texts.Length);
+					Writer.Write(MyKey.Ident);
+					byte[] Text = Encoding.ASCII.GetBytes(MyKey.Data + "\0");
+					Texts.Write(Text, 0x00, Text.Length);
+				}
+				Writer.Write(Encoding.ASCII.GetBytes("TDAT"));
+				Writer.Write((int)Texts.Length);
+				Writer.Write(Texts.ToArray());
+				Blocks[i] = Block.ToArray();
+			}
+			BinaryWriter File = new BinaryWriter(new FileStream(FileName, FileMode.Create));
+			File.Write(0x00080004);
+			File.Write(Encoding.ASCII.GetBytes("TABL"));
+			File.Write(Data.Length * 0x0C);
+			int Offset = 0x0C + Data.Length * 0x0C;
+			for(int i=0; i < Data.Length; i++)
+			{
+				File.Write(Encoding.ASCII.GetBytes(Data[i].Name.PadRight(0x08, '\0').Substring(0, 0x08)));
+				File.Write(Offset);
+				Offset += Blocks[i].Length;
+			}
+			foreach(byte[] Block in Blocks) File.Write(Block);
+			File.Close();
 		}
 
 		// Search for an item

@@ -205,7 +205,7 @@ namespace GTAFiles
 					string myLine = "";
 					for(int i=0; i < OneLine.Count; i++)
 					{
-						myLine += OneLine[i].ToString() + " ";
+						myLine += (i > 0 ? ", " : "") + OneLine[i].ToString();
 					}
 					Data.WriteLine(myLine.Trim());
 				}
