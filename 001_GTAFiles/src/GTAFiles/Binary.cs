@@ -185,14 +185,19 @@ namespace GTAFiles
 		// Saving back to file
 		public void SaveToFile(string FileName)
 		{
-			// Each table's TKEY and TDAT, after its 8-byte name for all but the first table
-			byte[][] Blocks = new byte[Data.Length][];
+			// Each table's entry in TABL points at its TKEY and TDAT, which for all but the first
+			// table follow its 8-byte name
+			MemoryStream Tables = new MemoryStream();
+			MemoryStream Blocks = new MemoryStream();
+			BinaryWriter TableWriter = new BinaryWriter(Tables);
+			BinaryWriter Writer = new BinaryWriter(Blocks);
 			for(int i=0; i < Data.Length; i++)
 			{
+				byte[] Name = Encoding.ASCII.GetBytes(Data[i].Name.PadRight(0x08, '\0').Substring(0, 0x08));
+				TableWriter.Write(Name);
+				TableWriter.Write(0x0C + Data.Length * 0x0C + (int)Blocks.Length);
+				if(i != 0) Writer.Write(Name);
 				MemoryStream Texts = new MemoryStream();
-				MemoryStream Block = new MemoryStream();
-				BinaryWriter Writer = new BinaryWriter(Block);
-				if(i != 0) Writer.Write(Encoding.ASCII.GetBytes(Data[i].Name.PadRight(0x08, '\0').Substring(0, 0x08)));
 				Writer.Write(Encoding.ASCII.GetBytes("TKEY"));
 				Writer.Write(Data[i].Keys.Length * 0x08);
 				foreach(Key MyKey in Data[i].Keys)
@@ -205,20 +210,13 @@ namespace GTAFiles
 				Writer.Write(Encoding.ASCII.GetBytes("TDAT"));
 				Writer.Write((int)Texts.Length);
 				Writer.Write(Texts.ToArray());
-				Blocks[i] = Block.ToArray();
 			}
 			BinaryWriter File = new BinaryWriter(new FileStream(FileName, FileMode.Create));
 			File.Write(0x00080004);
 			File.Write(Encoding.ASCII.GetBytes("TABL"));
 			File.Write(Data.Length * 0x0C);
-			int Offset = 0x0C + Data.Length * 0x0C;
-			for(int i=0; i < Data.Length; i++)
-			{
-				File.Write(Encoding.ASCII.GetBytes(Data[i].Name.PadRight(0x08, '\0').Substring(0, 0x08)));
-				File.Write(Offset);
-				Offset += Blocks[i].Length;
-			}
-			foreach(byte[] Block in Blocks) File.Write(Block);
+			File.Write(Tables.ToArray());
+			File.Write(Blocks.ToArray());
 			File.Close();
 		}
 
