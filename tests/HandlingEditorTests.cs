@@ -73,8 +73,9 @@ public class HandlingEditorTests : IDisposable
 	{
 		SelectVehicle(1);
 		Assert.Equal("1800.0", SelectSetting("Mass").Text);
-		Assert.Equal("Rear", SelectSetting("Drive type").Text);
-		Assert.Equal("Engine", SelectSetting("Drive type").Group.Header);
+		ListViewItem DriveType = SelectSetting("Drive type");
+		Assert.Equal("Rear", DriveType.Text);
+		Assert.Equal("Engine", DriveType.Group.Header);
 		Assert.Equal("1.5", SelectSetting("Look left/right behind camera height").Text);
 		Assert.Null(SelectSetting("Model flags"));
 		Assert.Null(SelectSetting("Name"));
