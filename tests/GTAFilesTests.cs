@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+using System.Threading.Tasks;
 using GTAFiles;
 using Xunit;
 
@@ -79,6 +80,15 @@ public class GTAFilesTests
 		Assert.Equal("Go", Texts.SearchItem("GO").Data);
 		Assert.Null(Texts.SearchItem("STOP").Data);
 		Assert.Null(LoadGxt(0x00100004).SearchItem("GO").Data);
+	}
+
+	[Fact]
+	public void GxtTextCutByTheEndOfTheFileEndsThere()
+	{
+		GXT Texts = new GXT();
+		string FileName = Write(0x00080004, "TABL", 12, "MAIN\0\0\0\0", 24, "TKEY", 8, 0, ~0x1882973C, "TDAT", 3, "Go");
+		Assert.True(Task.Run(() => Texts.LoadFromFile(FileName)).Wait(10000));
+		Assert.Equal("Go", Texts.SearchItem("GO").Data);
 	}
 
 	[Fact]

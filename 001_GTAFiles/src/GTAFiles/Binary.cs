@@ -150,6 +150,8 @@ namespace GTAFiles
 				File.Read(Tmp2,0x00,0x04);
 				if(Encoding.ASCII.GetString(Tmp2) != "TKEY")
 				{
+					// Keeps only the tables whose keys were read.
+					Array.Resize(ref Data, i);
 					File.Close();
 					return;
 				}
@@ -157,6 +159,7 @@ namespace GTAFiles
 				File.Read(Size,0x00,0x04);
 				if((Routines.Array32(Size) < 0x00) || (Routines.Array32(Size) > File.Length - File.Position))
 				{
+					Array.Resize(ref Data, i);
 					File.Close();
 					return;
 				}
@@ -173,7 +176,8 @@ namespace GTAFiles
 					byte[] Value = new byte[0x01];
 					do
 					{
-						File.Read(Value,0x00,0x01);
+						// The text ends at its zero byte or at the end of the file.
+						if(File.Read(Value,0x00,0x01) == 0) break;
 						if(Value[0] != 0x00) Data[i].Keys[a].Data += Encoding.ASCII.GetString(Value);
 					}while(Value[0] != 0x00);
 					File.Position = myPos;
