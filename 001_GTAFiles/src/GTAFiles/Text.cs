@@ -163,7 +163,8 @@ namespace GTAFiles
 		{
 			Stream FileStream = new FileStream(FileName,System.IO.FileMode.OpenOrCreate);
 			StreamReader Data = new StreamReader(FileStream);
-			int myIndex = 0;
+			// -1 until a section's name line, and again after its 'end'.
+			int myIndex = -1;
 			while(!Data.EndOfStream)
 			{
 				ArrayList Tmp = Routines.ToArrayList(Data.ReadLine(),",");
@@ -183,7 +184,7 @@ namespace GTAFiles
 							this.Data[myIndex].Data = new ArrayList[0];
 						}
 					}
-					else if(Tmp.Count > 0x01)
+					else if((Tmp.Count > 0x01) && (myIndex != -1))
 					{
 						Array.Resize(ref this.Data[myIndex].Data, this.Data[myIndex].Data.Length + 1);
 						this.Data[myIndex].Data[this.Data[myIndex].Data.Length-1] = Tmp;
