@@ -82,6 +82,18 @@ public class HandlingEditorTests : IDisposable
 	}
 
 	[Fact]
+	public void ADropDownWithoutAPickLeavesItsRowAsItIs()
+	{
+		SelectVehicle(0);
+		ListViewItem DriveType = SelectSetting("Drive type");
+		SelectSetting("Mass");
+		DriveType.Text = "Any";
+		SelectSetting("Drive type");
+		SelectSetting("Mass");
+		Assert.Equal("Any", DriveType.Text);
+	}
+
+	[Fact]
 	public void EditsSurviveSwitchingVehiclesAndAreSaved()
 	{
 		new HandlingFile().SaveToFile(FileName + ".none");

@@ -262,7 +262,8 @@ namespace Handling
 			{
 				// Hohle Index
 				ComboBox Box = (ComboBox) this.ActuelSpecial;
-				List.Items[this.IndexBackup].Text = Box.Items[Box.SelectedIndex].ToString();
+				// A box without a pick leaves the row's text as it is.
+				if(Box.SelectedIndex != -1) List.Items[this.IndexBackup].Text = Box.Items[Box.SelectedIndex].ToString();
 
 				// Break: Nicht Neuladen...
 				if(Box.Focused) return;
@@ -270,6 +271,9 @@ namespace Handling
 
 			// Break: Wenn kein Index gewählt ist
 			if(List.SelectedItems.Count == 0) return;
+
+			// Break: Interner Index = Externer Index
+			if(this.IndexBackup == List.SelectedIndices[0]) return;
 
 			// Lösche Item...
 			if(this.ActuelSpecial != null)
@@ -280,9 +284,6 @@ namespace Handling
 			// Reset Variables...
 			this.ActuelSpecial = null;
 			this.ActualType = "";
-
-			// Break: Interner Index = Externer Index
-			if(this.IndexBackup == List.SelectedIndices[0]) return;
 
 			// Setze den Index
 			this.IndexBackup = List.SelectedIndices[0];
