@@ -26,14 +26,13 @@ namespace Handling
 		}
 
 		/// <summary>
-		/// Built from the tag "Category.Position.ID" written in CreateItem, so Index holds the data
-		/// row and Position holds the line ID within that row.
+		/// Built from the tag "Category.Position.ID" written in CreateItem.
 		/// </summary>
 		private struct TagItem
 		{
 			public int Category;
-			public int Index;
 			public int Position;
+			public int ID;
 		}
 
 		private CFG Data;
@@ -217,16 +216,16 @@ namespace Handling
 			ArrayList Data = Routines.ToArrayList(Tag.ToString(), ".");
 			TagItem TheItem = new TagItem();
 			TheItem.Category = Convert.ToInt32(Data[0].ToString());
-			TheItem.Index = Convert.ToInt32(Data[1].ToString());
-			TheItem.Position = Convert.ToInt32(Data[2].ToString());
+			TheItem.Position = Convert.ToInt32(Data[1].ToString());
+			TheItem.ID = Convert.ToInt32(Data[2].ToString());
 			return TheItem;
 		}
 
 		private Control CompCombo(object Tag, string Name)
 		{
-			TagItem Type = ConvertTag(Tag);
-			string Type1 = Description.Categorys[Type.Category].Lines[Type.Position].Type.ToUpper();
-			if(Type1 != "COMBO") return null;
+			TagItem Item = ConvertTag(Tag);
+			string Type = Description.Categorys[Item.Category].Lines[Item.ID].Type.ToUpper();
+			if(Type != "COMBO") return null;
 
 			ComboBox TheComboBox = new ComboBox();
 			// A fixed list allows only known texts, which ReadCombo can turn back into stored
@@ -234,7 +233,7 @@ namespace Handling
 			TheComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			TheComboBox.Font = new System.Drawing.Font("Tahoma", 6);
 			
-			int Assign = this.Description.SearchCombo(Type.Position);
+			int Assign = this.Description.SearchCombo(Item.ID);
 			for(int i=0; i<this.Description.Combos[Assign].Text.Count; i++)
 				TheComboBox.Items.Add(this.Description.Combos[Assign].Text[i].ToString());
 
@@ -247,12 +246,10 @@ namespace Handling
 
 		private Control CompHex(System.Collections.ArrayList Tag)
 		{
-			string Type1 = this.Description.Categorys[Convert.ToInt32(Tag[0].ToString())].Lines[Convert.ToInt32(Tag[2].ToString())].Type.ToUpper();
-			if(Type1 != "HEX") return null;
+			string Type = this.Description.Categorys[Convert.ToInt32(Tag[0].ToString())].Lines[Convert.ToInt32(Tag[2].ToString())].Type.ToUpper();
+			if(Type != "HEX") return null;
 			
-			Button Test = new Button();
-
-			return Test;
+			return new Button();
 		}
 
 		public void ShowComponents(ref ListViewEx List)
@@ -307,24 +304,22 @@ namespace Handling
 		{
 			ArrayList Tag = Routines.ToArrayList(Item.Tag.ToString(), ".");
 			int Category = System.Convert.ToInt32(Tag[0]);
-			// Tag order is Category, row, line ID, so Type is the data row and Index is the line
-			// ID.
-			int Type = System.Convert.ToInt32(Tag[1]);
+			int Position = System.Convert.ToInt32(Tag[1]);
 			int Index = System.Convert.ToInt32(Tag[2]);
-			string Type1 = this.Description.Categorys[Category].Lines[Index].Type.ToUpper();
-			if(Type1 != "FLOAT") return;
-			this.Data.Data[Category].Data[Type][Index] = Item.Text;
+			string Type = this.Description.Categorys[Category].Lines[Index].Type.ToUpper();
+			if(Type != "FLOAT") return;
+			this.Data.Data[Category].Data[Position][Index] = Item.Text;
 		}
 
 		private void ReadCombo(ListViewItem Item)
 		{
 			TagItem Tag = ConvertTag(Item.Tag);
-			string Type = this.Description.Categorys[Tag.Category].Lines[Tag.Position].Type.ToUpper();
+			string Type = this.Description.Categorys[Tag.Category].Lines[Tag.ID].Type.ToUpper();
 			if(Type != "COMBO") return;
-			int Index = Description.SearchCombo(Tag.Position);
+			int Index = Description.SearchCombo(Tag.ID);
 			string Value = Description.SearchCombo_Entry(Index, Item.Text);
 			// Stores the entry behind the shown text, not the text itself.
-			this.Data.Data[Tag.Category].Data[Tag.Index][Tag.Position] = Value;
+			this.Data.Data[Tag.Category].Data[Tag.Position][Tag.ID] = Value;
 		}
 
 		private void ReadItem(ListViewItem Item)
