@@ -169,8 +169,8 @@ namespace Handling
         {
             // OpenOrCreate creates an empty file when the name does not exist, so loading then
             // adds nothing.
-            System.IO.Stream fOutput = new System.IO.FileStream(FileName, System.IO.FileMode.OpenOrCreate);
-            System.IO.StreamReader SR = new System.IO.StreamReader(fOutput);
+            System.IO.Stream fInput = new System.IO.FileStream(FileName, System.IO.FileMode.OpenOrCreate);
+            System.IO.StreamReader SR = new System.IO.StreamReader(fInput);
             while (!SR.EndOfStream)
             {
                 ArrayList Line = GTAFiles.Routines.ToArrayList(SR.ReadLine(), ",");
@@ -186,7 +186,7 @@ namespace Handling
                 LineSubCategory(Line);
             }
             SR.Close();
-            fOutput.Close();
+            fInput.Close();
         }
 
 
