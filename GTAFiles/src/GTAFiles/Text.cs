@@ -19,7 +19,6 @@ namespace GTAFiles
 			ArrayList Text = new ArrayList(1);
 			for(int i=0; i < Words.Length; i++)
 			{
-				Words[i].Trim();
 				if(Words[i] != "")
 				{
 					Text.Add(Words[i].Trim());
@@ -46,8 +45,7 @@ namespace GTAFiles
 			int myInt = 0;
 			for(int i=0; i < Data.Length; i++)
 			{
-				int TmpInt = 1 << (0x08 * i);
-				myInt += Data[Data.Length-1-i] * TmpInt;
+				myInt += Data[Data.Length-1-i] << (0x08 * i);
 			}
 			return myInt;
 		}
